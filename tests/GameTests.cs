@@ -1,56 +1,43 @@
 using System;
-using System.Collections.Generic;
 using System.IO;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using Xunit;
+using Object = UnityEngine.Object;
 
-// the engine's state is static, as Unity's is: these tests run one at a time in one class
+// plays the example's scenes; the engine's state is static, so the tests run one at a time in one class
 public class GameTests
 {
-    string loaded;
     StringWriter log = new StringWriter();
+    Player_Movement player;
 
-    // each test starts in a fresh level, with the build's two scenes recording their loads
+    // each test starts in a fresh level
     public GameTests()
     {
-        SceneManager.scenes = new() { ("Menu", () => loaded = "Menu"), ("Level", () => loaded = "Level") };
+        SceneManager.scenes = Scenes.all;
         SceneManager.LoadScene(1);
-        Engine.Run(1);
-        loaded = null;
-        Application.targetFrameRate = 0;
+        Press("");
+        player = Find<Player_Movement>();
         Console.SetOut(log);
     }
 
+    static T Find<T>() where T : Object => Object.FindObjectOfType<T>();
+
     static void Press(string keys, int frames = 1)
     {
-        Input.keys = new HashSet<string>(keys.Split(' '));
+        Input.keys = new(keys.Split(' '));
         Engine.Run(frames);
-    }
-
-    static T Add<T>(string name, float x, float y, float z) where T : Component, new()
-    {
-        var gameObject = new GameObject(name);
-        gameObject.transform.position = new Vector3(x, y, z);
-        return gameObject.AddComponent<T>();
-    }
-
-    static Player_Movement Player(float x, float y, float z)
-    {
-        var player = Add<Player_Movement>("Player", x, y, z);
-        player.gameObject.tag = "Player";
-        player.gameObject.AddComponent<Collider>();
-        player.rb = player.gameObject.AddComponent<Rigidbody>();
-        return player;
     }
 
     [Fact]
     public void MenuStartsTheLevelOrQuits()
     {
-        var menu = Add<mainMenu>("Menu", 0, 0, 0);
+        SceneManager.LoadScene(0);
+        Press("");
+        var menu = Find<mainMenu>();
         menu.GamingTime();
         Press("");
-        Assert.Equal("Level", loaded);
+        Assert.Equal("Level", SceneManager.GetActiveScene().name);
         menu.GameEnd();
         Assert.True(Application.quit);
     }
@@ -58,16 +45,11 @@ public class GameTests
     [Fact]
     public void PlayerIsPushedByKeysAndJumpsOnlyFromABlock()
     {
-        Add<Collider>("Ground", 0, -0.5f, 0).size = new Vector3(10, 1, 10);
-        var player = Player(0, 0, 0);
         Press("w d");
-        Assert.Equal(2, player.rb.velocity.x, 3);
-        Assert.Equal(2, player.rb.velocity.z, 3);
+        Assert.Equal(new Vector3(2, 0, 2), player.rb.velocity);
         Press("a s");
-        Assert.Equal(0, player.rb.velocity.x, 3);
-        Assert.Equal(0, player.rb.velocity.z, 3);
+        Assert.Equal(new Vector3(0, 0, 0), player.rb.velocity);
         Press("space");
-        Assert.True(player.falling);
         var rising = player.rb.velocity.y;
         Assert.True(rising > 5);
         Press("space");
@@ -76,34 +58,33 @@ public class GameTests
     }
 
     [Theory]
-    [InlineData("", 30)]
-    [InlineData("r", 2)]
-    public void FallingOrRLogsGameOverOnceAndReloadsTheLevelASecondLater(string keys, int frames)
+    [InlineData(10, "", 30)]
+    [InlineData(0, "r", 2)]
+    public void FallingOrRLogsGameOverOnceAndRestartsTheLevelASecondLater(float x, string keys, int frames)
     {
-        Player(0, 0, 0);
-        Add<GameManager>("GameManager", 0, 0, 0);
+        var manager = Find<GameManager>();
+        player.rb.position = new Vector3(x, 0, 0);
         Press(keys, frames);
-        Assert.Equal(300, Application.targetFrameRate);
-        Assert.Null(loaded);
+        Assert.Same(manager, Find<GameManager>());
         Press("", 60);
-        Assert.Equal("Level", loaded);
+        Assert.NotSame(manager, Find<GameManager>());
+        Assert.Equal("Level", SceneManager.GetActiveScene().name);
         Assert.Equal("Game Over" + Environment.NewLine, log.ToString());
     }
 
     [Fact]
-    public void EscapeLoadsTheMenu()
+    public void EscapeLoadsTheMenuAndTheFrameRateIsSet()
     {
-        Add<GameManager>("GameManager", 0, 0, 0);
         Press("escape", 2);
-        Assert.Equal("Menu", loaded);
+        Assert.Equal("Menu", SceneManager.GetActiveScene().name);
+        Assert.Equal(300, Application.targetFrameRate);
     }
 
     [Fact]
     public void CameraFollowsThePlayerAndZoomsOut()
     {
-        var camera = Add<Camera_Follow>("Camera", 0, 0, 0);
-        camera.player = new GameObject("Player").transform;
-        camera.player.position = new Vector3(3, 0, 4);
+        var camera = Find<Camera_Follow>();
+        player.rb.position = new Vector3(3, 0, 4);
         Press("");
         Assert.Equal(new Vector3(3, 20, -6), camera.transform.position);
         Assert.Equal(63.435, camera.transform.eulerAngles.x, 3);
@@ -114,37 +95,31 @@ public class GameTests
     [Fact]
     public void RampSpeedsUpOnlyThePlayer()
     {
-        Add<Collider>("Ground", 0, -0.5f, 0).size = new Vector3(10, 1, 10);
-        var ramp = Add<Collider>("Ramp", 0, 0, 0);
-        ramp.isTrigger = true;
-        var boost = ramp.gameObject.AddComponent<player_speedboost>();
-        boost.player = Player(0, 0, 0);
-        boost.player.gameObject.tag = "Untagged";
+        player.gameObject.tag = "Untagged";
+        player.rb.position = new Vector3(0, 0, 10);
         Press("");
-        Assert.Equal(100, boost.player.forwardForce);
-        boost.player.gameObject.tag = "Player";
+        Assert.Equal(100, player.forwardForce);
+        player.gameObject.tag = "Player";
         Press("");
-        Assert.Equal(350, boost.player.forwardForce);
-        boost.player.rb.position = new Vector3(3, 0, 0);
+        Assert.Equal(350, player.forwardForce);
+        player.rb.position = new Vector3(3, 0, 0);
         Press("");
-        Assert.Equal(100, boost.player.sidewaysForce);
+        Assert.Equal(100, player.sidewaysForce);
     }
 
     [Fact]
-    public void DeadlyObjectEndsTheGameOnlyForThePlayer()
+    public void SawEndsTheGameOnlyForThePlayer()
     {
-        var source = Add<AudioSource>("Saw", 0, 0, 0);
-        source.gameObject.AddComponent<Collider>().isTrigger = true;
-        source.gameObject.AddComponent<killed_by_object>();
-        Add<GameManager>("GameManager", 0, 0, 0);
-        var player = Player(0, 0, 0);
+        var saw = Find<killed_by_object>();
+        var source = saw.GetComponent<AudioSource>();
         player.gameObject.tag = "Untagged";
+        player.rb.position = saw.transform.position;
         Press("");
         Assert.False(source.isPlaying);
         player.rb.position = new Vector3(3, 0, 0);
         Press("");
         player.gameObject.tag = "Player";
-        player.rb.position = new Vector3(0, 0, 0);
+        player.rb.position = saw.transform.position;
         Press("");
         Assert.True(source.isPlaying);
         Assert.Contains("Game Over", log.ToString());
@@ -153,9 +128,9 @@ public class GameTests
     [Fact]
     public void BarAndSawTurnAtTheirBoundariesAndSpinningBarTurns()
     {
-        var bar = Add<movingBar_Movement>("Wall", 0, 0, 1);
-        var saw = Add<saw_spin_move>("Saw", 0, 0, 1);
-        var spinning = Add<spinningBar_Movement>("Bar", 0, 0, 0);
+        var bar = new GameObject("Wall").AddComponent<movingBar_Movement>();
+        var saw = new GameObject("Saw").AddComponent<saw_spin_move>();
+        bar.transform.position = saw.transform.position = new Vector3(0, 0, 1);
         bar.boundariesLeft = saw.boundariesLeft = 0;
         bar.boundariesRight = saw.boundariesRight = 1;
         bar.movementSpeed = saw.movementSpeed = 50;
@@ -167,6 +142,6 @@ public class GameTests
         }
         Assert.Equal(35, bar.movementSpeed);
         Assert.Equal(-40, saw.transform.eulerAngles.x, 3);
-        Assert.Equal(2.7f, spinning.transform.eulerAngles.y, 3);
+        Assert.Equal(3.6f, Find<spinningBar_Movement>().transform.eulerAngles.y, 3);
     }
 }

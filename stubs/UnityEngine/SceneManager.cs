@@ -1,4 +1,4 @@
-// plain stand-in for Unity's scene loading: a load takes effect at the engine's next frame
+// plain stand-in for Unity's scene loading: a load takes effect at the next frame
 using System;
 using System.Collections.Generic;
 
@@ -11,7 +11,7 @@ public struct Scene
 
 public static class SceneManager
 {
-    // the scenes in the build by index, which the host supplies: a name and what builds its objects
+    // the scenes in the build by index, which the host supplies
     public static List<(string name, Action build)> scenes = new();
     internal static int active, pending = -1;
 

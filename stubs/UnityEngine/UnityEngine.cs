@@ -1,4 +1,4 @@
-// plain stand-in for the Unity engine, which cannot run here: the members the scripts and the example call
+// plain stand-in for the Unity engine, which cannot run here
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -59,7 +59,6 @@ public class Component : Object
 
 public class MonoBehaviour : Component
 {
-    internal bool started;
     public void Invoke(string methodName, float time) => Engine.invokes.Add((Time.time + time, this, methodName));
 }
 
@@ -132,6 +131,7 @@ public static class Engine
     public static List<GameObject> objects = new();
     internal static List<(float time, MonoBehaviour target, string method)> invokes = new();
     static HashSet<(Rigidbody, Collider)> touching = new();
+    static HashSet<MonoBehaviour> started = new();
 
     // the components of a kind on the live objects
     internal static List<T> All<T>() => objects.SelectMany(g => g.components).OfType<T>().ToList();
@@ -146,16 +146,13 @@ public static class Engine
                 objects.Clear();
                 invokes.Clear();
                 touching.Clear();
+                started.Clear();
                 SceneManager.active = SceneManager.pending;
                 SceneManager.pending = -1;
                 SceneManager.scenes[SceneManager.active].build();
             }
             var scripts = All<MonoBehaviour>();
-            foreach (var script in scripts.Where(s => !s.started))
-            {
-                script.started = true;
-                Call(script, "Start");
-            }
+            scripts.Where(started.Add).ToList().ForEach(s => Call(s, "Start"));
             scripts.ForEach(s => Call(s, "FixedUpdate"));
             Physics();
             scripts.ForEach(s => Call(s, "Update"));
@@ -176,7 +173,7 @@ public static class Engine
         m?.Invoke(target, m.GetParameters().Length == 0 ? null : new[] { argument });
     }
 
-    // rigidbodies fall and move, boxes that are no trigger hold them up, and both sides hear of a box entered, stayed in or left
+    // rigidbodies fall and move, solid boxes hold them up, and both sides hear of boxes entered, stayed in or left
     static void Physics()
     {
         var now = new HashSet<(Rigidbody, Collider)>();
@@ -194,20 +191,12 @@ public static class Engine
                 now.Add((rb, box));
             }
         }
-        foreach (var (rb, box) in touching.Except(now))
+        foreach (var (rb, box) in touching.Except(now).Concat(now))
         {
-            Send("OnTriggerExit", rb, box);
-        }
-        foreach (var (rb, box) in now)
-        {
-            Send(touching.Contains((rb, box)) ? "OnTriggerStay" : "OnTriggerEnter", rb, box);
+            var message = !now.Contains((rb, box)) ? "OnTriggerExit" : touching.Contains((rb, box)) ? "OnTriggerStay" : "OnTriggerEnter";
+            rb.gameObject.components.ForEach(c => Call(c, message, box));
+            box.gameObject.components.ForEach(c => Call(c, message, rb.GetComponent<Collider>()));
         }
         touching = now;
-    }
-
-    static void Send(string message, Rigidbody rb, Collider box)
-    {
-        rb.gameObject.components.OfType<MonoBehaviour>().ToList().ForEach(s => Call(s, message, box));
-        box.gameObject.components.OfType<MonoBehaviour>().ToList().ForEach(s => Call(s, message, rb.GetComponent<Collider>()));
     }
 }
